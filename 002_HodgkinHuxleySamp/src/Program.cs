@@ -21,13 +21,13 @@ namespace HodgkinHuxleySamp
 		{
 			SimulationLog log = new SimulationLog ("simlog.txt");
 
-			Calculator calc = new Calculator (ODEType.RungeKutta4th);
+			Calculator calc = new Calculator (ODEType.RungeKutta4);
 			// 500 / 0.005 gives 100000 integration steps.
 			SimulationTime.Delta = 0.005;
 			SimulationTime.EndTime = 500.0;
 			SimulationTime.Interval = 50;
 
-			ProgressBar progressBar = new ProgressBar (ProgressBar.Type.Line);
+			ProgressBar progressBar = new ProgressBar (ProgressBar.Type.Bar);
 
 			HHNeuron hhNeuron = new HHNeuron ();
 			// The stimulus is 0 up to t = 10, then 7 until 210, then 18 until 410, then 0 again.

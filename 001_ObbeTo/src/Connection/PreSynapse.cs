@@ -21,6 +21,8 @@ namespace ObbeTo.Connection
         /// </summary>
         Nullable<double>[] prevSpikeTimings;  //概ね活動電位が発生したタイミング
 
+        public PreSynapse(Neuron selfNeuron)
+            : this(selfNeuron, 10) { }
         public PreSynapse(Neuron selfNeuron, int buffer)
             : this(selfNeuron, buffer, 0.0) { }
         public PreSynapse(Neuron selfNeuron, int buffer, double threshold)
