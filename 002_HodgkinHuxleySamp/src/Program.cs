@@ -14,7 +14,10 @@ namespace HodgkinHuxleySamp
 	{
 		static void Main (string[] args)
 		{
-			HHNeuronSamp ();
+			if (args.Length > 0 && args [0] == "connect")
+				HHConnectSamp ();
+			else
+				HHNeuronSamp ();
 		}
 
 		static void HHNeuronSamp ()
@@ -60,7 +63,7 @@ namespace HodgkinHuxleySamp
 		}
 
 		/// <summary>
-		/// This sample is not called from Main.
+		/// Main runs this sample when its first argument is connect.
 		/// </summary>
 		static void HHConnectSamp ()
 		{

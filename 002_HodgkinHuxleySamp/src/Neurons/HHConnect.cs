@@ -6,8 +6,8 @@ using System.Collections.Generic;
 namespace HodgkinHuxleySamp.Neurons
 {
     /// <summary>
-    /// preSyn, postSyn and gap are never assigned here, so the AddPreNeuron, AddJoinNeuron and
-    /// current methods depend on these being set elsewhere.
+    /// Hodgkin-Huxley neuron that also sends and receives synapses and joins gap junctions; the
+    /// synaptic and gap currents reach its potential with the channel and stimulus currents.
     /// </summary>
     public class HHConnect : Neuron, IConnectable, IPostSynapseConnectable, IPreSynapseConnectable, IGapConnectable
     {
@@ -19,6 +19,21 @@ namespace HodgkinHuxleySamp.Neurons
         LeakCurrent leak;
         NaCurrent na;
         KCurrent k;
+
+        public HHConnect()
+        {
+            AddODE(ODEPotential, -60.0, "Potential");
+            leak = new LeakCurrent(this);
+            na = new NaCurrent(this);
+            k = new KCurrent(this);
+
+            preSyn = new PreSynapse(this);
+            OnUpdateStatus += new StatusEventHandler(preSyn.UpdateSpikeTimings);
+            postSyn = new PostSynapse(this);
+            gap = new GapConnect(this);
+
+            AddCurrent(leak.GetCurrent, na.GetCurrent, k.GetCurrent, GetStimulusCurrent, GetSynapticCurrents, GetGapCurrents);
+        }
 
         public LeakCurrent Leak
         {
