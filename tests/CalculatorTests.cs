@@ -27,6 +27,17 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void RungeKutta4TakesTheLastStageAtTheEndOfTheStep()
+        {
+            Clock.Set(0.1, 1.0, 1);
+            Cell cell = new Cell();
+            cell.AddODE(() => SimulationTime.Time, 0.0, "X");
+            new Calculator(ODEType.RungeKutta4, cell).Calc();
+            Assert.Equal(0.005, cell[0], 12);
+            Assert.Equal(0.1, SimulationTime.Time, 12);
+        }
+
         static Cell Ramp(double rate)
         {
             Cell cell = new Cell();

@@ -59,6 +59,7 @@ namespace ObbeTo.ODE
 
         public override void Calc()
         {
+            double startTime = SimulationTime.Time;
             int index = 0;
             // Every pass walks the neurons in the same order, so a flat index always refers to the
             // same ODE.
@@ -85,7 +86,7 @@ namespace ObbeTo.ODE
             index = 0;
 
             // k2 and k3 are evaluated at the midpoint time, so the clock is moved forward half a
-            // step and moved back before k4.
+            // step, and another half before k4.
             SimulationTime.Time += SimulationTime.Delta * 0.5;
 
             foreach (Neuron n in Neurons)
@@ -117,9 +118,9 @@ namespace ObbeTo.ODE
             }
             index = 0;
 
-            // The clock returns to the start of the step before the full-step stage; the final
-            // advance is left to IncreaceDeltaTime below.
-            SimulationTime.Time -= SimulationTime.Delta * 0.5;
+            // The full-step stage is evaluated at the end of the step; the clock returns to the
+            // start afterwards and the final advance is left to IncreaceDeltaTime below.
+            SimulationTime.Time += SimulationTime.Delta * 0.5;
 
             foreach (Neuron n in Neurons)
             {
@@ -140,6 +141,7 @@ namespace ObbeTo.ODE
                 }
             }
             index = 0;
+            SimulationTime.Time = startTime;
             foreach (Neuron n in Neurons)
             {
                 for (int i = 0; i < n.Length; ++i)
