@@ -13,9 +13,17 @@ namespace ObbeTo.Util
         private List<DataWriter> dataWriters = new List<DataWriter>();
         public DataWriterBinder(params string[] fileNames)
         {
-            foreach (string fileName in fileNames)
+            try
             {
-                dataWriters.Add(new DataWriter(fileName));
+                foreach (string fileName in fileNames)
+                {
+                    dataWriters.Add(new DataWriter(fileName));
+                }
+            }
+            catch
+            {
+                Dispose();
+                throw;
             }
         }
 

@@ -76,8 +76,11 @@ namespace ObbeTo.Util {
 		private void print(object sender, System.Timers.ElapsedEventArgs e) {
 			// Every animation loops forever, so MoveNext always yields a new frame and Current is
 			// never stale.
-			ani.MoveNext();
-			Console.Write(ani.Current);
+			// The lock keeps Stop's last print and a tick still running from advancing it together.
+			lock (timer) {
+				ani.MoveNext();
+				Console.Write(ani.Current);
+			}
 		}
 
 		private IEnumerator<string> KuruKuru() {
