@@ -35,10 +35,10 @@ namespace HodgkinHuxleySamp.Channels
 		{
 			// At a potential of exactly -50 the denominator is zero and the result is 0/0, which
 			// gives NaN.
-			double alphaNa = -0.01 * (SelfNeuron.Potential + 50.0) / (-1.0 + Math.Exp (-(SelfNeuron.Potential + 50.0) / 10.0));
-			double betaNa = 0.125 * Math.Exp (-(SelfNeuron.Potential + 60.0) / 80.0);
+			double alphaK = -0.01 * (SelfNeuron.Potential + 50.0) / (-1.0 + Math.Exp (-(SelfNeuron.Potential + 50.0) / 10.0));
+			double betaK = 0.125 * Math.Exp (-(SelfNeuron.Potential + 60.0) / 80.0);
 
-			return SelfNeuron.Temperature * (alphaNa * (1.0 - ActivateK) - betaNa * ActivateK);
+			return SelfNeuron.Temperature * (alphaK * (1.0 - ActivateK) - betaK * ActivateK);
 		}
 
 		public override double GetCurrent ()
