@@ -21,9 +21,9 @@ namespace ObbeTo.Neurons
             this.selfNeuron = (Neuron)selfNeuron;
 
             // The index is taken before AddODE, so it refers to the slot that call appends.
-            odeIdx = ((Neuron)selfNeuron).Length;
+            odeIdx = this.selfNeuron.Length;
 
-            ((Neuron)selfNeuron).AddODE(new ODENFunction(ODECaConcentration), 1e-7, "CaConcent");
+            this.selfNeuron.AddODE(new ODENFunction(ODECaConcentration), 1e-7, "CaConcent");
 
             // フラックスとconductanceを参照では確認したが，時間データ取得のためにODEパラメータを1個用意
 

@@ -29,8 +29,8 @@ namespace ObbeTo.Neurons
             this.selfNeuron = (Neuron)selfNeuron;
 
             // The index is read before AddODE, so it points at the entry that call appends.
-            odeIndex = ((Neuron)selfNeuron).Length;
-            ((Neuron)selfNeuron).AddODE(ODEIP3Concentration, 0.0000001, "IP3Conce");
+            odeIndex = this.selfNeuron.Length;
+            this.selfNeuron.AddODE(ODEIP3Concentration, 0.0000001, "IP3Conce");
 
             capacitance = 1.0;   //電荷初期化
         }
