@@ -9,7 +9,7 @@ namespace ObbeTo.Util
     public class MeasureFiringRate
     {
         Neuron neuron;
-        bool isDepolarizing;  //细胞が脱分極を始めたかどうか
+        bool isDepolarizing;  //細胞が脱分極を始めたかどうか
         double threshold;
 
         TimePair interval;
